@@ -1,57 +1,47 @@
-// The host: does the editor's part. It builds each scene's objects, plays the frames and turns
-// typed lines into a player's actions, then prints a status line after each.
+// The host: does the editor's part, building the scenes, playing frames and taking typed lines.
 using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
+string[] shown = { "Panel", "AdPanel", "MainCar", "PlayerCar1", "PlayerCar2" };
 MainMenuManager menu = null;
 GameManager game = null;
 TimerReduce timer = null;
-GameObject[] cars = null, shown = null;
-
-GameObject Make(string name, bool active = true)
-{
-    var o = new GameObject(name);
-    o.SetActive(active);
-    return o;
-}
 
 SceneManager.build = scene =>
 {
-    var panel = Make("Panel", false);
-    shown = new[] { panel };
+    var panel = new GameObject("Panel");
+    panel.SetActive(false);
+    timer = null;
     if (scene == "Menu")
     {
-        Make("MainSound").AddComponent<AudioSource>();
-        menu = Make("MainMenuManager").AddComponent<MainMenuManager>();
+        new GameObject("MainSound").AddComponent<AudioSource>();
+        menu = new GameObject("MainMenuManager").AddComponent<MainMenuManager>();
         menu.menu = panel;
         menu.PlayButtonSound = menu.gameObject.AddComponent<AudioSource>();
-        timer = null;
+        return;
     }
-    else
+    var cars = shown[2..].Select(n => new GameObject(n)).ToArray();
+    foreach (var car in cars)
     {
-        cars = new[] { "MainCar", "PlayerCar1", "PlayerCar2" }.Select(n => Make(n)).ToArray();
-        foreach (var car in cars)
-        {
-            car.AddComponent<Rigidbody>();
-            car.AddComponent<ThrustEffect>();
-        }
-        var data = Make("DataImplementer").AddComponent<DataImplementer>();
-        data.MainCar = cars[0];
-        data.PlayerCar1 = cars[1];
-        data.PlayerCar2 = cars[2];
-        game = Make("GameManager").AddComponent<GameManager>();
-        timer = Make("Timer").AddComponent<TimerReduce>();
-        timer.countdownText = Make("Fuel").AddComponent<Image>();
-        timer.AdPanel = Make("AdPanel");
-        timer.menu = panel;
-        Make("Zone").AddComponent<Collider>().gameObject.tag = "Thrust";
-        shown = cars.Prepend(timer.AdPanel).Prepend(panel).ToArray();
+        car.AddComponent<Rigidbody>();
+        car.AddComponent<ThrustEffect>();
     }
+    var data = new GameObject("DataImplementer").AddComponent<DataImplementer>();
+    data.MainCar = cars[0];
+    data.PlayerCar1 = cars[1];
+    data.PlayerCar2 = cars[2];
+    game = new GameObject("GameManager").AddComponent<GameManager>();
+    timer = new GameObject("Timer").AddComponent<TimerReduce>();
+    timer.countdownText = new GameObject("Fuel").AddComponent<Image>();
+    timer.AdPanel = new GameObject("AdPanel");
+    timer.menu = panel;
+    new GameObject("Zone") { tag = "Thrust" }.AddComponent<Collider>();
 };
 
+Application.levels = new[] { "Menu", "GamePlay" };
 SceneManager.LoadScene("Menu");
 Engine.Run(0.02f);
 for (string line; (line = Console.ReadLine()) != null;)
@@ -82,12 +72,12 @@ for (string line; (line = Console.ReadLine()) != null;)
             timer.Refill();
             break;
         case "drive":
-            var driven = cars.First(c => c.activeInHierarchy);
-            driven.GetComponent<Rigidbody>().velocity.z = float.Parse(word[1]);
-            driven.SendMessage("OnTriggerEnter", GameObject.Find("Zone").GetComponent<Collider>());
+            var car = shown[2..].Select(GameObject.Find).First(c => c);
+            car.GetComponent<Rigidbody>().velocity.z = float.Parse(word[1]);
+            car.SendMessage("OnTriggerEnter", GameObject.Find("Zone").GetComponent<Collider>());
             break;
     }
     Console.WriteLine($"scene {Application.loadedLevel} time {Time.timeScale} volume {AudioListener.volume}"
-        + (timer ? $" fuel {timer.countdownText.fillAmount:0.000}" : "")
-        + " shown " + string.Join(" ", shown.Where(o => o.activeInHierarchy).Select(o => o.name)));
+        + (timer ? $" fuel {timer.countdownText.fillAmount:0.000}" : "") + " shown "
+        + string.Join(" ", shown.Where(n => GameObject.Find(n))));
 }

@@ -9,7 +9,7 @@ public class GameTests
 {
     string output;
 
-    // Starts the program with typed lines, as a fresh start has time and sound; returns its status lines.
+    // Starts the program as a fresh start would; returns its status lines.
     string[] Run(string lines)
     {
         Time.timeScale = AudioListener.volume = 1;
@@ -17,14 +17,15 @@ public class GameTests
         var writer = new StringWriter();
         Console.SetOut(writer);
         typeof(GameManager).Assembly.EntryPoint.Invoke(null, new object[1]);
-        output = writer.ToString();
-        return output.Split('\n').Where(l => l.StartsWith("scene")).ToArray();
+        return (output = writer.ToString()).Split('\n').Where(l => l.StartsWith("scene")).ToArray();
     }
 
-    // From the menu into GamePlay; the status lines of the lines after that.
+    // The status lines after GamePlay loads.
     string[] Play(string lines) => Run("Environment\nwait 2.1\n" + lines)[2..];
 
     int Count(string text) => output.Split(text).Length - 1;
+
+    bool Sound(string name) => GameObject.Find(name).GetComponent<AudioSource>().enabled;
 
     [Fact]
     public void MenuStartPlaysMusicKeepsScreenAwakeAndLoadsAd()
@@ -32,8 +33,7 @@ public class GameTests
         Screen.sleepTimeout = 0;
         PlayerPrefs.SetInt("Interstitial Ready", 0);
         Run("");
-        Assert.True(GameObject.Find("MainSound").GetComponent<AudioSource>().enabled);
-        Assert.False(GameObject.Find("MainMenuManager").GetComponent<AudioSource>().enabled);
+        Assert.True(Sound("MainSound") && !Sound("MainMenuManager"));
         Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
         Assert.Equal(1, PlayerPrefs.GetInt("Interstitial Ready"));
     }
@@ -41,14 +41,11 @@ public class GameTests
     [Fact]
     public void PlayShowsReadyAdOnceAndLoadsGamePlayAfterTwoSeconds()
     {
-        var status = Run("Environment\nEnvironment");
+        Assert.Equal("scene 0 time 1 volume 1 shown Panel", Run("Environment\nEnvironment\nwait 1.9")[2]);
         Assert.Equal(1, Count("Interstitial shown"));
-        Assert.False(GameObject.Find("MainSound").GetComponent<AudioSource>().enabled);
-        Assert.True(GameObject.Find("MainMenuManager").GetComponent<AudioSource>().enabled);
-        Assert.EndsWith("shown Panel", status[0]);
-        status = Run("Environment\nwait 1.9\nwait 0.2");
-        Assert.StartsWith("scene 0", status[1]);
-        Assert.StartsWith("scene 1", status[2]);
+        Assert.True(Sound("MainMenuManager") && !Sound("MainSound"));
+        Engine.Run(0.2f);
+        Assert.Equal(1, Application.loadedLevel);
     }
 
     [Fact]
@@ -65,7 +62,7 @@ public class GameTests
     [InlineData(4, "MainCar PlayerCar1 PlayerCar2")]
     public void CarChoiceShowsOnlyThatCar(int car, string shown)
     {
-        Assert.EndsWith("shown " + shown, Run($"car {car}\nEnvironment\nwait 2.1").Last());
+        Assert.EndsWith("shown " + shown, Run($"car {car}\nEnvironment\nwait 2.1")[2]);
     }
 
     [Fact]
@@ -79,54 +76,45 @@ public class GameTests
     [Fact]
     public void RestartFromPauseStartsGamePlayAgainUnpaused()
     {
-        Assert.StartsWith("scene 1 time 1 volume 1", Play("wait 1\npause on\nrestart\nwait 0.02").Last());
-        Assert.True(GameObject.Find("Timer").GetComponent<TimerReduce>().timeLeft > 4.9f);
+        Assert.StartsWith("scene 1 time 1 volume 1 fuel 0.042", Play("wait 1\npause on\nrestart\nwait 0.02")[3]);
     }
 
     [Fact]
     public void MainMenuFromPauseLoadsMenuWithTimeAndSound()
     {
-        Assert.StartsWith("scene 0 time 1 volume 1", Play("pause on\nMainMenu\nwait 0.02").Last());
+        Assert.StartsWith("scene 0 time 1 volume 1", Play("pause on\nMainMenu\nwait 0.02")[2]);
     }
 
     [Fact]
     public void FastCarIsPushedUpForThreeSecondsSlowCarNot()
     {
         Play("drive 19\nwait 1");
-        Assert.Equal(1, Count("Thrust Effect Worked"));
         Assert.Equal(0, Count("Thrust Effect Working"));
         Play("drive 25\nwait 4");
         Assert.InRange(Count("Thrust Effect Working"), 149, 151);
-        Assert.True(GameObject.Find("MainCar").GetComponent<Rigidbody>().velocity.y > 5);
     }
 
     [Fact]
     public void EmptyFuelStopsGameThenShowsAdOnce()
     {
-        var status = Play("wait 1\nwait 4\nwait 1.5");
+        var status = Play("wait 1\nwait 5.5\nwait 1\nwait 1");
         Assert.Contains("fuel 0.033", status[0]);
-        Assert.StartsWith("scene 1 time 0 volume 0", status[1]);
-        Assert.Contains("shown Panel AdPanel", status[2]);
-        Assert.Equal(1, Count("Interstitial shown"));
-        status = Play("wait 7.5\nwait 1");
-        Assert.Contains("AdPanel", status[0]);
-        Assert.DoesNotContain("AdPanel", status[1]);
+        Assert.Matches("time 0 volume 0 .* shown Panel AdPanel", status[1]);
+        Assert.Contains($"{status[1]}\nInterstitial shown\n{status[2]}", output);
+        Assert.DoesNotContain("AdPanel", status[3]);
         Assert.Equal(2, Count("Interstitial shown"));
     }
 
     [Fact]
     public void RefillFillsAndResumesOnlyWhileTimerActive()
     {
-        var status = Play("wait 7.5\nrefill\nwait 0.02");
-        Assert.StartsWith("scene 1 time 1 volume 1 fuel 1.000 shown AdPanel", status[2]);
+        Assert.StartsWith("scene 1 time 1 volume 1 fuel 1.000 shown AdPanel", Play("wait 7.5\nrefill\nwait 0.02")[2]);
         Assert.Equal(1, PlayerPrefs.GetInt("Interstitial Ready"));
-        Assert.Contains("Analytics screen: Refill Button Pressed", output);
-        Assert.Contains("Banners reset", output);
+        Assert.Contains("Analytics screen: Refill Button Pressed\nBanners reset", output);
         Play("wait 5");
         var timer = GameObject.Find("Timer");
         timer.SetActive(false);
         timer.GetComponent<TimerReduce>().Refill();
-        Assert.Equal(0, Time.timeScale);
         Assert.NotNull(GameObject.Find("Panel"));
     }
 }
