@@ -5,7 +5,7 @@ using UnityEngine;
 public class ThrustEffect : MonoBehaviour {
 
     Rigidbody rb;
-    bool thrusting;
+    int thrusting;
 
     public float thrustValue = 2f;
 
@@ -19,7 +19,7 @@ public class ThrustEffect : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        if (thrusting) {
+        if (thrusting > 0) {
 
             // Slower bodies get no push, but the window keeps running.
             if (rb.velocity.magnitude >= 20f)
@@ -47,10 +47,9 @@ public class ThrustEffect : MonoBehaviour {
 
     IEnumerator StartThrusting() {
 
-        thrusting = true;
+        thrusting++;
         yield return new WaitForSeconds(3);
-        // Each zone entry starts its own timer; the first to finish clears the flag for all.
-        thrusting = false;
+        thrusting--;
     
     }
 }
