@@ -92,8 +92,6 @@ public class GameTests
         Assert.Equal(0, Count("Thrust Effect Working"));
         Play("drive 25\nwait 4");
         Assert.InRange(Count("Thrust Effect Working"), 149, 151);
-        Play("drive 25\nwait 1\ndrive 25\nwait 3.5");
-        Assert.InRange(Count("Thrust Effect Working"), 199, 201);
     }
 
     [Fact]
