@@ -8,10 +8,10 @@ public class TimerReduce : MonoBehaviour
     public float timeLeft = 5.0f;
     float fillAmount;
     /// <summary>
-    /// Full refill length in seconds. The fill is timeLeft / temp, so the 5-second start shows 5 /
+    /// Full refill length in seconds. The fill is timeLeft / fullTime, so the 5-second start shows 5 /
     /// 120 ≈ 0.04 of the bar.
     /// </summary>
-    float temp = 120;
+    float fullTime = 120;
     public GameObject AdPanel;
     public bool FirstTime;
     public GameObject menu; //For Ad
@@ -27,7 +27,7 @@ public class TimerReduce : MonoBehaviour
 
     void FixedUpdate()
     {
-        countdownText.fillAmount = timeLeft / temp;
+        countdownText.fillAmount = timeLeft / fullTime;
         timeLeft -= Time.deltaTime;
         if (timeLeft <= 0.0f)
         {
@@ -57,7 +57,7 @@ public class TimerReduce : MonoBehaviour
             {
                 GoogleAnalyticsV3.instance.LogScreen("Refill Button Pressed"); //Analytics
             }
-            timeLeft = temp;
+            timeLeft = fullTime;
             menu.SetActive(false);
             FirstTime = true;
             AudioListener.volume = 1f;
